@@ -8,10 +8,7 @@ public class ProgramTests
     public void Cancel_EnterWhileQueryRuns_Cancels()
     {
         using var p = Programs.Start("001_PLINQCancel");
-        var output = Programs.ReadUntil(p, "Iniciando o processamento...");
-        p.StandardInput.WriteLine();
-        output += p.StandardOutput.ReadToEnd();
-        p.WaitForExit();
+        var output = Programs.EnterAfter(p, "Iniciando o processamento...");
 
         Assert.Contains("Pressione Enter para Parar", output);
         Assert.Contains("Cancelada", output);
@@ -22,10 +19,7 @@ public class ProgramTests
     public void Cancel_EnterAfterCompletion_ReportsAllRoots()
     {
         using var p = Programs.Start("001_PLINQCancel");
-        var output = Programs.ReadUntil(p, "Processamento encerrado");
-        p.StandardInput.WriteLine();
-        output += p.StandardOutput.ReadToEnd();
-        p.WaitForExit();
+        var output = Programs.EnterAfter(p, "Processamento encerrado");
 
         Assert.Contains("Processamento encerrado 30000000 raízes quadrada", output);
         Assert.DoesNotContain("Cancelada", output);
@@ -50,9 +44,7 @@ public class ProgramTests
     public void Exceptions_DivideByZero_CaughtAsAggregate()
     {
         using var p = Programs.Start("003_PLINQExceptions");
-        p.StandardInput.WriteLine();
-        var output = p.StandardOutput.ReadToEnd();
-        p.WaitForExit();
+        var output = Programs.EnterAfter(p, "Presse algo para sair");
 
         Assert.Contains("Attempted to divide by zero.", output);
         var quotients = new[] { 200, 1000, 500, 142, 250, 166, 111 };

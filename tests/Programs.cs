@@ -30,4 +30,14 @@ static class Programs
         }
         return read.ToString();
     }
+
+    // Presses Enter once text appears, then reads the rest until the program ends.
+    public static string EnterAfter(Process process, string text)
+    {
+        var output = ReadUntil(process, text);
+        process.StandardInput.WriteLine();
+        output += process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output;
+    }
 }
