@@ -15,7 +15,7 @@ namespace PLINQ_Cancel
 
             // Foreground thread, so the process stays alive until the query ends or is cancelled,
             // even after Main returns.
-            var thFindPrimeNumbers = new Thread(() =>
+            var thSquareRoots = new Thread(() =>
             {
                 Console.WriteLine("Iniciando o processamento...");
 
@@ -44,7 +44,7 @@ namespace PLINQ_Cancel
                 }
             });
 
-            thFindPrimeNumbers.Start();
+            thSquareRoots.Start();
 
             Console.WriteLine("Pressione Enter para Parar");
             Console.ReadLine();
